@@ -282,10 +282,10 @@ public class SoundManager : MonoBehaviour
 
         m_backgroundMusicSource.clip = clip;
 
-        // Loop and volume are only applied when the source was not already playing.
+        // Loop is only applied when the source was not already playing; the volume is left to the
+        // fade or the line above.
         if (!m_backgroundMusicSource.isPlaying)
         {
-            m_backgroundMusicSource.volume = m_musicVolume;
             m_backgroundMusicSource.loop = a_loop;
             m_backgroundMusicSource.Play();
         }
@@ -351,7 +351,10 @@ public class SoundManager : MonoBehaviour
     }
     public void PauseMusic(bool a_pause)
     {
-
+        if (a_pause)
+            m_backgroundMusicSource.Pause();
+        else
+            m_backgroundMusicSource.UnPause();
     }
     /// <summary>
     /// Picks from the first half of the list and moves the pick to the end, so recently used clips

@@ -5,7 +5,7 @@ using System.Collections;
 /// <summary>
 /// Shows one message at a time; messages that arrive while it is busy wait in a queue.
 /// </summary>
-public class UINotificationWindow : UIPanelBase
+public partial class UINotificationWindow : UIPanelBase
 {
 	public static UINotificationWindow Instance { get; set; }
 
@@ -33,6 +33,10 @@ public class UINotificationWindow : UIPanelBase
 			return;
 		}
 		Instance = this;
+		if (m_buttonClose)
+		{
+			m_buttonClose.onClick.AddListener(UIOnClickButtonClose);
+		}
 		StartCoroutine(ProcessNotifications());
 		Hide(m_disableOnHide);
 	}//End Awake

@@ -58,10 +58,10 @@ public class UIPanelBase : MonoBehaviour
 		{
 		    return;
 		}
-		StartCoroutine(FadeOut());
+		StartCoroutine(FadeOut(a_disableObj));
     }//End Hide
 
-    IEnumerator FadeOut()
+    IEnumerator FadeOut(bool a_disableObj)
     {
         while (m_canvasGroup.alpha > 0.0f)
 		{
@@ -73,6 +73,10 @@ public class UIPanelBase : MonoBehaviour
 			}
 			yield return null;
 		}
-		gameObject.SetActive(false);
+		// Deactivating stops this object's coroutines, so it happens only when asked for.
+		if (a_disableObj)
+		{
+			gameObject.SetActive(false);
+		}
     }//End FadeOut
 }//End Class
