@@ -22,6 +22,7 @@ public static class GameScene
 	{
 		GameObject obj = new GameObject(a_name);
 		obj.transform.parent = a_parent;
+		obj.transform.localPosition = Vector3.zero;
 		return obj.AddComponent<T>();
 	}
 

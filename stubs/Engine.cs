@@ -37,9 +37,12 @@ namespace UnityEngine
 			((a_obj as Component)?.gameObject ?? (GameObject)a_obj).m_keep = true;
 		}
 
-		public static T FindObjectOfType<T>() where T : Object
+		public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
+
+		/// <summary> The loaded and active objects of that type. </summary>
+		public static T[] FindObjectsOfType<T>() where T : Object
 		{
-			return Engine.s_objects.Where(o => o.activeInHierarchy).SelectMany(o => o.m_components).OfType<T>().FirstOrDefault();
+			return Engine.s_objects.Where(o => o.activeInHierarchy).SelectMany(o => o.m_components).OfType<T>().ToArray();
 		}
 
 		/// <summary> Clones a GameObject with its components and children; the clone wakes as a new object. </summary>
