@@ -33,7 +33,7 @@ namespace UnityEngine
 	public class SpriteRenderer : Renderer
 	{
 		public Color color = new Color(1f, 1f, 1f);
-		public Bounds bounds { get { return new Bounds { center = transform.position, size = transform.lossyScale }; } }
+		public Bounds bounds { get { return new Bounds { size = transform.lossyScale }; } }
 	}
 
 	public class Collider2D : Behaviour
@@ -69,7 +69,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum AudioRolloffMode { Logarithmic, Linear, Custom }
+	public enum AudioRolloffMode { Logarithmic }
 
 	public class AudioSource : Behaviour
 	{

@@ -25,9 +25,11 @@ namespace UnityEngine
 		{
 			if (!a_obj || a_obj is Transform)
 				return;
-			Engine.Doom(a_obj);
 			if (Engine.s_inFrame)
+			{
+				Engine.Doom(a_obj);
 				Engine.s_doomed.Add(a_obj);
+			}
 			else
 				Engine.Remove(a_obj);
 		}
@@ -208,7 +210,8 @@ namespace UnityEngine
 			s_coroutines.Clear();
 			s_doomed.Clear();
 			s_contacts.Clear();
-			s_time = s_frame = 0;
+			s_time = s_frame = s_loading = 0;
+			s_inFrame = false;
 			Time.deltaTime = 1f / 60f;
 			PlayerPrefs.DeleteAll();
 			Gizmos.drawn.Clear();

@@ -48,7 +48,7 @@ namespace UnityEngine
 
 	public struct Bounds
 	{
-		public Vector3 center, size;
+		public Vector3 size;
 	}
 
 	public static class Mathf
@@ -82,7 +82,6 @@ namespace UnityEngine
 
 	public sealed class SerializeField : Attribute { }
 
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
 	{
 		public RequireComponent(Type a_type) { }
