@@ -35,8 +35,9 @@ public class Game : MonoBehaviour
 	/// </summary>
 	public void GameOver()
 	{
-		if (GetDistanceRan() > GetBestScore())
-			PlayerPrefs.SetInt("best_score", GetDistanceRan());
+		int distance = GetDistanceRan();
+		if (distance > GetBestScore())
+			PlayerPrefs.SetInt("best_score", distance);
 		if (OnFinished != null)
 			OnFinished();
 		UIInGameMenu.Instance.ShowResults();
