@@ -227,9 +227,7 @@ namespace UnityEngine
 			s_loading++;
 			s_levels[a_name]();
 			s_loading--;
-			foreach (GameObject obj in s_objects.Skip(first).ToArray())
-				foreach (Component component in obj.m_components.ToArray())
-					Wake(component);
+			WakeObjects(s_objects.Skip(first).ToArray());
 		}
 
 		/// <summary> One frame of a_deltaTime seconds. </summary>
@@ -348,9 +346,12 @@ namespace UnityEngine
 			return new[] { a_root }.Concat(a_root.transform.m_children.ToArray().SelectMany(t => Tree(t.gameObject)));
 		}
 
-		internal static void WakeTree(GameObject a_root)
+		internal static void WakeTree(GameObject a_root) { WakeObjects(Tree(a_root).ToArray()); }
+
+		/// <summary> Wakes the objects' components, in the order given. </summary>
+		static void WakeObjects(GameObject[] a_objects)
 		{
-			foreach (GameObject obj in Tree(a_root).ToArray())
+			foreach (GameObject obj in a_objects)
 				foreach (Component component in obj.m_components.ToArray())
 					Wake(component);
 		}
