@@ -103,7 +103,7 @@ public static class GameScene
 		menu.m_uIBtnCubeGreen = MakeButton("CubeGreen", results, 1f);
 		menu.m_uIBtnCubeBlack = MakeButton("CubeBlack", results, 2f);
 		menu.m_uICubeBtnBG = Add<Image>("CubeHighlight", results);
-		menu.m_urlAndroid = "https://example.com/rate";
+		menu.m_urlPC = "https://example.com/rate";
 
 		menu.m_uIPanelHighScores = MakePanel<UIPanelBase>("HighScoresPanel", ui, false);
 		menu.m_uIBtnHighScoresBack = MakeButton("Back", menu.m_uIPanelHighScores.transform);

@@ -174,6 +174,8 @@ public class ObjPathing : ObjBase
     public override void DisableObj()
     {
         StopPathing();
+        // Deactivation ends a ProcessPathing still waiting out its delay, so its flag goes with it.
+        m_processing = false;
         base.DisableObj();
     }
 

@@ -247,8 +247,11 @@ public class UIInGameMenu : MonoBehaviour
 		}
 
         string aURL = m_urlPC;
-
+#if UNITY_ANDROID
             aURL = m_urlAndroid;
+#elif UNITY_IOS
+            aURL = m_urliOS;
+#endif
 
         // An empty URL opens nothing. The notice above is shown either way.
         if (aURL != string.Empty)

@@ -38,7 +38,7 @@ public class UIPanelBase : MonoBehaviour
     
     IEnumerator FadeIn()
     {
-		while (m_canvasGroup.alpha < 1.0f)
+		while (IsShowing && m_canvasGroup.alpha < 1.0f)
 		{
 		    // This is the fade time in seconds: at 0.5, alpha goes from 0 to 1 in half a second.
 		    m_canvasGroup.alpha += Time.deltaTime / m_fadeInSpeed;
@@ -63,7 +63,7 @@ public class UIPanelBase : MonoBehaviour
 
     IEnumerator FadeOut(bool a_disableObj)
     {
-        while (m_canvasGroup.alpha > 0.0f)
+        while (!IsShowing && m_canvasGroup.alpha > 0.0f)
 		{
 		    // A zero m_fadeOutSpeed gives an infinite step, so the fade ends in one frame.
 		    m_canvasGroup.alpha -= Time.deltaTime / m_fadeOutSpeed;
@@ -73,8 +73,9 @@ public class UIPanelBase : MonoBehaviour
 			}
 			yield return null;
 		}
-		// Deactivating stops this object's coroutines, so it happens only when asked for.
-		if (a_disableObj)
+		// Deactivating stops this object's coroutines, so it happens only when asked for, and not
+		// once a Show has ended the fade early.
+		if (a_disableObj && !IsShowing)
 		{
 			gameObject.SetActive(false);
 		}

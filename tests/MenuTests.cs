@@ -66,10 +66,11 @@ public class MenuTests : SceneTest
 		Run(3.1f);
 		m_menu.m_uIBtnRateApp.onClick.Invoke();
 		Assert.Equal("Link your app to the app store for ratings", body.text);
-		Assert.Equal(m_menu.m_urlAndroid, Application.openedURL);
+		// No store platform is defined here, so the PC link opens.
+		Assert.Equal(m_menu.m_urlPC, Application.openedURL);
 
-		string opened = m_menu.m_urlAndroid;
-		m_menu.m_urlAndroid = string.Empty;
+		string opened = m_menu.m_urlPC;
+		m_menu.m_urlPC = string.Empty;
 		m_menu.m_uIBtnRateApp.onClick.Invoke();
 		Assert.Equal(opened, Application.openedURL);
 	}

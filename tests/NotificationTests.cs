@@ -78,6 +78,22 @@ public class NotificationTests : SceneTest
 		Assert.True(panel.gameObject.activeSelf);
 		Run(0.35f);
 		Assert.False(panel.gameObject.activeSelf);
+
+		// A Show during the fade-out, then a Hide during the fade-in: the later call wins.
+		panel.Show();
+		Run(0.6f);
+		panel.Hide();
+		Run(0.25f);
+		panel.Show();
+		Run(0.6f);
+		Assert.Equal((true, 1f), (panel.gameObject.activeSelf, panel.m_canvasGroup.alpha));
+		panel.Hide();
+		Run(0.6f);
+		panel.Show();
+		Run(0.1f);
+		panel.Hide();
+		Run(0.6f);
+		Assert.False(panel.gameObject.activeSelf);
 	}
 
 	[Fact]

@@ -52,6 +52,14 @@ public class TweenTests : SceneTest
 		m_mover.RepathWithSpeed(1f, true);
 		Run(1f);
 		Assert.Equal(1, Tweens(m_mover));
+
+		// Hidden and shown again while the next start still waits out its delay.
+		m_mover.RepathWithSpeed(1f, true);
+		Run(0.2f);
+		m_mover.DisableObj();
+		m_mover.EnableObj();
+		Run(1.2f);
+		Assert.Equal(1, Tweens(m_mover));
 	}
 
 	[Fact]
