@@ -19,14 +19,14 @@ public class MainCameraManager : MonoBehaviorHelper
 	{
 		stopFollow = false;
 		float orthographicSize = Camera.main.orthographicSize;
-		float num = Camera.main.aspect * orthographicSize;
-		float x = Camera.main.ViewportToWorldPoint(new Vector2(0f, 0.5f)).x;
+		float halfWidth = Camera.main.aspect * orthographicSize;
+		float leftEdgeX = Camera.main.ViewportToWorldPoint(new Vector2(0f, 0.5f)).x;
 		// Sits half its own width beyond the left screen edge, so its inner side touches the edge.
-		left.position = new Vector3(x - left.GetComponent<SpriteRenderer>().bounds.size.x / 2f, left.position.y);
-		right.position = new Vector3(0f - x + left.GetComponent<SpriteRenderer>().bounds.size.x / 2f, left.position.y);
+		left.position = new Vector3(leftEdgeX - left.GetComponent<SpriteRenderer>().bounds.size.x / 2f, left.position.y);
+		right.position = new Vector3(-leftEdgeX + left.GetComponent<SpriteRenderer>().bounds.size.x / 2f, left.position.y);
 		// Margin is 15% of the shorter half-extent; half-height 5 at aspect 0.5 gives 0.375.
-		float num2 = Mathf.Min(num * 0.15f, orthographicSize * 0.15f);
-		bestText.position = new Vector2(num - num2, orthographicSize - num2 + base.transform.position.y);
+		float margin = Mathf.Min(halfWidth * 0.15f, orthographicSize * 0.15f);
+		bestText.position = new Vector2(halfWidth - margin, orthographicSize - margin + transform.position.y);
 		gameManager.OnStarted += OnStarted;
 		gameManager.OnFinished += OnFinished;
 	}
@@ -51,9 +51,9 @@ public class MainCameraManager : MonoBehaviorHelper
 
 	private void UpdatePos()
 	{
-		Vector3 position = base.transform.position;
+		Vector3 position = transform.position;
 		// Only y follows; x stays fixed.
 		position.y = player.transform.position.y + offset;
-		base.transform.position = position;
+		transform.position = position;
 	}
 }
