@@ -38,17 +38,15 @@ public class SoundManager : MonoBehaviour
         for (int i = 0; i < m_globalSoundsPoolSize; ++i)
         {
             GameObject newAudioObj = new GameObject("GlobalSounds");
-            AudioSource temp = newAudioObj.AddComponent<AudioSource>();
-            m_globalSoundsPool[i] = temp;
-            PrepareAudioSource(ref temp);
-            temp.priority = 128;
+            m_globalSoundsPool[i] = newAudioObj.AddComponent<AudioSource>();
+            PrepareAudioSource(ref m_globalSoundsPool[i]);
+            m_globalSoundsPool[i].priority = 128;
             m_globalSoundsPool[i].transform.parent = transform;
         }
 
         //Create source for background music
         GameObject newAudioBGM = new GameObject("BackgroundMusic");
-        AudioSource temp2 = newAudioBGM.AddComponent<AudioSource>();
-        m_backgroundMusicSource = temp2;
+        m_backgroundMusicSource = newAudioBGM.AddComponent<AudioSource>();
         m_backgroundMusicSource.ignoreListenerPause = true;
         m_backgroundMusicSource.loop = true;
         m_backgroundMusicSource.clip = null;
@@ -58,8 +56,7 @@ public class SoundManager : MonoBehaviour
 
         //Create source for stuffs
         GameObject newAudioStuff = new GameObject("AudioSource1");
-        AudioSource temp3 = newAudioStuff.AddComponent<AudioSource>();
-        m_audioSource1 = temp3;
+        m_audioSource1 = newAudioStuff.AddComponent<AudioSource>();
         m_audioSource1.ignoreListenerPause = true;
         m_audioSource1.loop = false;
         m_audioSource1.clip = null;
@@ -141,9 +138,9 @@ public class SoundManager : MonoBehaviour
     /// </summary>
     public void UpdateSoundFXVolume()
     {
-        foreach (AudioSource temp in m_globalSoundsPool)
+        foreach (AudioSource source in m_globalSoundsPool)
         {
-            temp.volume = m_soundFXVolume;
+            source.volume = m_soundFXVolume;
         }
 
         if (m_audioSource1)
@@ -182,7 +179,7 @@ public class SoundManager : MonoBehaviour
             for (int i = 0; i < a_numToLoop; ++i)
             {
                 // With the default pitch range of 1 to 1, pitch stays at 1.
-                m_globalSoundsPool[m_globalSoundIndex].pitch = UnityEngine.Random.Range(a_minPitch, a_maxPitch);
+                m_globalSoundsPool[m_globalSoundIndex].pitch = Random.Range(a_minPitch, a_maxPitch);
                 m_globalSoundsPool[m_globalSoundIndex].transform.position = position;
                 m_globalSoundsPool[m_globalSoundIndex].clip = clip;
                 // Scaled by the FX setting, e.g. 0.5 FX times 0.8 gives 0.4.
@@ -248,18 +245,18 @@ public class SoundManager : MonoBehaviour
     /// </summary>
     public void PlayBackgroundMusicRandom()
     {
-        int rand = EncryptedPlayerPrefs.GetInt("MusicIndex", 0);
-        rand++;
-        if (rand >= m_music.Length)
+        int musicIndex = EncryptedPlayerPrefs.GetInt("MusicIndex", 0);
+        musicIndex++;
+        if (musicIndex >= m_music.Length)
         {
-            rand = 0;
+            musicIndex = 0;
         }
-        EncryptedPlayerPrefs.SetInt("MusicIndex", rand);
+        EncryptedPlayerPrefs.SetInt("MusicIndex", musicIndex);
 
-        AudioClip a_clip = m_music[rand];
-        if (a_clip)
+        AudioClip clip = m_music[musicIndex];
+        if (clip)
         {
-            PlayBackgroundMusic(a_clip, true, false, 1);
+            PlayBackgroundMusic(clip, true, false, 1);
         }
     }
     public void PlayBackgroundMusic(AudioClip clip, bool a_loop, bool a_fade = false, float a_fadeSpeed = 1f)
