@@ -246,17 +246,17 @@ public class UIInGameMenu : MonoBehaviour
 			UINotificationWindow.Instance.Show(string.Empty, "Link your app to the app store for ratings", 3.0f, true, false);
 		}
 
-        string aURL = m_urlPC;
+        string url = m_urlPC;
 #if UNITY_ANDROID
-            aURL = m_urlAndroid;
+            url = m_urlAndroid;
 #elif UNITY_IOS
-            aURL = m_urliOS;
+            url = m_urliOS;
 #endif
 
         // An empty URL opens nothing. The notice above is shown either way.
-        if (aURL != string.Empty)
+        if (url != string.Empty)
         {
-            Application.OpenURL(aURL);
+            Application.OpenURL(url);
         }
     }
 
