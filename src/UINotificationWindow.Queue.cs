@@ -54,7 +54,7 @@ public partial class UINotificationWindow : UIPanelBase
 	{
 		base.Show();
 
-		if (!m_transitioning == true)
+		if (!m_transitioning)
 		{
 			if (m_labelHeading)
 			{
@@ -112,7 +112,7 @@ public partial class UINotificationWindow : UIPanelBase
 		// Only MESSAGE_1 yields text; other types return an empty string.
 		case NotificatoinType.MESSAGE_1:
 			{
-				int value = int.Parse("1");
+				int value = 1;
 				rVal = string.Format("You just received {0} something!", value);
 				break;
 			}
