@@ -140,13 +140,13 @@ public class Stage : MonoBehaviour {
 		//far over
 		Vector3 farLine = transform.position;
 		// Sets x to -1 wherever the stage sits, so the despawn line is always drawn at x = -1.
-		farLine.x -= farLine.x + (1 * 1.0f);
+		farLine.x -= farLine.x + 1.0f;
 		farLine.z -= m_unloadDistance;
 		
-		Vector3 midde = transform.position;
-		midde.x -= midde.x + (1 * 1.0f);
+		Vector3 middle = transform.position;
+		middle.x -= middle.x + 1.0f;
 		
 		Gizmos.color = Color.green;
-		Gizmos.DrawLine( midde, farLine );
+		Gizmos.DrawLine( middle, farLine );
     }
 }
