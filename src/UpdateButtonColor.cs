@@ -22,7 +22,7 @@ public class UpdateButtonColor : MonoBehaviorHelper
 		while (true)
 		{
 			Color32 color = colorManager.sprite.color;
-			image.color = new Color32(color.r, color.g, color.b, color.a);
+			image.color = color;
 			yield return 0;
 		}
 	}
